@@ -1,0 +1,40 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the app anew, with its own data folder and repeatable random numbers.</summary>
+public abstract class Play
+{
+    protected readonly string data = Directory.CreateTempSubdirectory().FullName;
+
+    protected Play()
+    {
+        Engine.Reset();
+        Random.InitState(7);
+        Application.persistentDataPath = data;
+        Scenes.Install();
+    }
+
+    protected string SaveFile => Path.Combine(data, "vrs.dat");
+
+    protected void Saved(float level, float score) => File.WriteAllText(SaveFile, $"{{\"level\":{level},\"score\":{score}}}");
+
+    /// <summary>Loads the scene and runs the frame that starts its scripts.</summary>
+    protected static void Load(int scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+        Engine.Frame();
+    }
+
+    protected static Text Label(string name) => Engine.All<Text>().Find(t => t.name == name);
+
+    protected static string Shows(string name) => Label(name)?.text;
+
+    protected static int Count(string name) => Engine.Objects.Count(g => g.name == name);
+}
