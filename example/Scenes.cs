@@ -200,7 +200,7 @@ public static class Scenes
     static GameObject Alien(string tag, GameObject deathParticle, GameObject hitParticle)
     {
         GameObject g = Enemy(tag, deathParticle, 10);
-        g.AddComponent<LineRenderer>();
+        g.AddComponent<LineRenderer>().enabled = false;
         g.AddComponent<AudioSource>();
         g.AddComponent<AlienMoveShoot>().particleAlien = hitParticle;
         Engine.Prefab(g);

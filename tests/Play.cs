@@ -37,4 +37,25 @@ public abstract class Play
     protected static string Shows(string name) => Label(name)?.text;
 
     protected static int Count(string name) => Engine.Objects.Count(g => g.name == name);
+
+    protected static int Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
+    protected static GameObject[] Aliens() => new[] { "CommandShip", "Fighter", "Bomber" }.SelectMany(GameObject.FindGameObjectsWithTag).ToArray();
+
+    /// <summary>Ten hits, as ten shots of the gun give, and the frame that ends the target.</summary>
+    protected static void Kill(GameObject target)
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            target.GetComponent<EnemyHealth>().TakeDamage(1);
+        }
+        Engine.Frame();
+    }
+
+    protected static StringWriter Output()
+    {
+        var output = new StringWriter();
+        System.Console.SetOut(output);
+        return output;
+    }
 }
