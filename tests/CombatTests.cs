@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -49,16 +50,19 @@ public class CombatTests : Play
         var points = new Dictionary<string, int> { ["CommandShip"] = 1000, ["Fighter"] = 500, ["Bomber"] = 250 };
         Saved(2, 0);
         Load(1);
+        Engine.Run(10);
+        GameObject[] aliens = Aliens();
+        aliens[0].GetComponent<EnemyHealth>().TakeDamage(9);
         Engine.Frame();
-        GameObject alien = Aliens()[0];
-        alien.GetComponent<EnemyHealth>().TakeDamage(9);
-        Engine.Frame();
-        Assert.True(alien != null);
-        Kill(alien);
-        Assert.True(alien == null);
-        Assert.Equal(1, Count("Explosion(Clone)"));
+        Assert.True(aliens[0] != null);
+        foreach (GameObject alien in aliens)
+        {
+            Kill(alien);
+        }
+        Assert.All(aliens, alien => Assert.True(alien == null));
+        Assert.Equal(10, Count("Explosion(Clone)"));
         Assert.True(SoundManager.instance.success.isPlaying);
-        Assert.Equal($"score {points[alien.tag]}/100,000", Shows("Score"));
+        Assert.Equal($"score {aliens.Sum(alien => points[alien.tag])}/100,000", Shows("Score"));
     }
 
     [Fact]

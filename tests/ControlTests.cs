@@ -19,12 +19,18 @@ public class ControlTests : Play
         Engine.Run(0.5f);
         Input.SetButton("Fire2", false);
         Assert.Equal("front", Shows("Turret"));
-        Scenes.Look("TurretPosition");
-        Engine.Run(0.5f);
-        Assert.Equal(("rear", true), (Shows("Turret"), SoundManager.instance.buttonpressed.isPlaying));
+        for (int i = 0; i < 80; i++)
+        {
+            Scenes.Look("TurretPosition");
+            Engine.Frame();
+        }
+        Assert.Equal(("top", true), (Shows("Turret"), SoundManager.instance.buttonpressed.isPlaying));
         Input.SetAxis("Horizontal", 1);
         Engine.Frame();
-        Assert.Equal(1, rig.localRotation.eulerAngles.y, 3);
+        Input.SetAxis("Horizontal", 0);
+        Input.SetAxis("Mouse ScrollWheel", 0.1f);
+        Engine.Frame();
+        Assert.Equal(11, rig.localRotation.eulerAngles.y, 3);
         Engine.Click("ChooseControlMode");
         Assert.Equal(0, Tagged("TurretPosition"));
         Assert.Equal(255, Label("ControlMode").color.g);
@@ -53,6 +59,7 @@ public class ControlTests : Play
         Slider("text").value = 5;
         Slider("fov").value = 200;
         Assert.Equal(200, GameObject.Find("RightEye").GetComponent<Camera>().fieldOfView);
+        Assert.Equal(2, GameObject.Find("LeftEye").transform.localRotation.eulerAngles.y, 3);
         Assert.Equal(358, GameObject.Find("RightEye").transform.localRotation.eulerAngles.y, 3);
         Assert.Equal(5, GameObject.Find("Canvas").GetComponent<CanvasScaler>().dynamicPixelsPerUnit);
         Input.acceleration = new Vector3(0.25f, 0, 0);

@@ -24,7 +24,10 @@ public class LevelTests : Play
         Load(1);
         Engine.Run(1.9f);
         Assert.Equal((1, 2, 1), (Tagged("Asteroid"), Aliens().Length, Tagged("CloneShip")));
+        Transform clone = GameObject.FindGameObjectWithTag("CloneShip").transform;
+        Vector3 start = clone.position;
         Engine.Run(30);
+        Assert.True(Vector3.Distance(start, clone.position) > 10);
         Assert.Equal((10, 10, 5), (Tagged("Asteroid"), Aliens().Length, Tagged("CloneShip")));
     }
 

@@ -70,6 +70,7 @@ public class MenuTests : Play
         Engine.Run(3.1f);
         Assert.Equal(2, Count("LazerParticle(Clone)"));
         Assert.True(GameObject.Find("Planet").transform.rotation.eulerAngles.y > 0);
+        Assert.True(GameObject.Find("Portal").transform.rotation.eulerAngles.y > 0);
         Assert.True(GameObject.Find("Cruiser").transform.rotation.eulerAngles.x > 0);
         Transform camera = GameObject.Find("MenuCamera").transform;
         Assert.True(Vector3.Dot(camera.forward, -camera.position.normalized) > 0.9999f);

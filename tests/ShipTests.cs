@@ -43,6 +43,8 @@ public class ShipTests : Play
         Assert.Null(GameObject.Find("ShipModel"));
         Assert.Equal(1, Count("ShipExplosion(Clone)"));
         Assert.True(SoundManager.instance.gameover.isPlaying);
+        PlayerManager.instance.PlayerShield(2);
+        Assert.Equal(1, Count("ShipExplosion(Clone)"));
         Engine.Run(10.1f);
         Assert.Equal(("shield 100%", "shoot 10 asteroids"), (Shows("Shield"), Shows("Info")));
         Assert.NotNull(GameObject.Find("ShipModel"));
