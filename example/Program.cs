@@ -54,7 +54,7 @@ static string Run(string[] words)
             Input.acceleration = new Vector3(Number(1), Number(2), Number(3));
             return "tilted";
         case "look":
-            return Scenes.Look(words[1]) ? "looking at " + words[1] : "no live " + words[1];
+            return Scenes.Look(words[1]) ? "looking at " + words[1] : "no live " + words[1] + " to look at";
         case "hold":
         case "release":
             Input.SetButton(words[1], words[0] == "hold");

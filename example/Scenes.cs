@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -121,15 +122,8 @@ public static class Scenes
     public static bool Look(string tag)
     {
         Transform view = GameObject.FindGameObjectWithTag("MainCamera")?.transform;
-        GameObject nearest = null;
-        foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag))
-        {
-            if (nearest == null || Vector3.Distance(g.transform.position, view.position) < Vector3.Distance(nearest.transform.position, view.position))
-            {
-                nearest = g;
-            }
-        }
-        if (view == null || nearest == null)
+        GameObject nearest = view == null ? null : GameObject.FindGameObjectsWithTag(tag).OrderBy(g => Vector3.Distance(g.transform.position, view.position)).FirstOrDefault();
+        if (nearest == null)
         {
             return false;
         }
