@@ -47,7 +47,7 @@ public class MenuTests : Play
         Engine.Run(119);
         Assert.DoesNotContain("not ready", output.ToString());
         Engine.Run(61);
-        Assert.Single(output.ToString().Split('\n'), line => line.Contains("ad rewardedVideo: not ready"));
+        Assert.Equal(1, output.ToString().Split("ad rewardedVideo: not ready").Length - 1);
         Engine.Click("PlayVR");
         Assert.Equal(2, output.ToString().Split("ad rewardedVideo: not ready").Length - 1);
     }
