@@ -10,8 +10,8 @@ public class SplashShipLazer : MonoBehaviour
 	private LineRenderer line;
 	private Transform portal;
 	/// <summary>
-	/// Lets only one shot through at a time; ShotTimer sets it back to true 2 to 5 seconds after a
-	/// hit on the Portal.
+	/// Lets only one shot through at a time; ShotTimer sets it back to true 2 to 5 seconds after
+	/// each shot, whether or not it hits the Portal.
 	/// </summary>
 	private bool delay = true;
 	private WaitForSeconds shotDuration = new WaitForSeconds (0.1f);
@@ -45,6 +45,7 @@ public class SplashShipLazer : MonoBehaviour
 		if (startlazertimer && delay) 
 			{
 			delay = false;
+			StartCoroutine (ShotTimer ());
 			// Re-aims at the portal before every shot.
 			transform.LookAt (portal);
 			Ray ray = new Ray (transform.position, transform.forward);
@@ -57,7 +58,6 @@ public class SplashShipLazer : MonoBehaviour
 					if (hit.collider.tag == "Portal") 
 					{
 						StartCoroutine (ShotEffect ());
-						StartCoroutine (ShotTimer ());
 						Instantiate (particleLazer, hit.point, Quaternion.identity);
 						SoundManager.instance.Impact ();
 					}

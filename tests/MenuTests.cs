@@ -75,4 +75,17 @@ public class MenuTests : Play
         Transform camera = GameObject.Find("MenuCamera").transform;
         Assert.True(Vector3.Dot(camera.forward, -camera.position.normalized) > 0.9999f);
     }
+
+    [Fact]
+    public void TheSplashShipFiresAgainAfterAShotThatHitsSomethingElse()
+    {
+        Load(0);
+        var rock = new GameObject("Rock");
+        rock.transform.position = new Vector3(0, 0, 100);
+        rock.AddComponent<SphereCollider>().radius = 5;
+        Engine.Run(5.1f);
+        Object.Destroy(rock);
+        Engine.Run(5);
+        Assert.Equal(1, Count("LazerParticle(Clone)"));
+    }
 }
