@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class PlayerManager : MonoBehaviour {
 
-    int shieldmax = 100;
-    int portalmax = 1000;
+    int shield = 100;
+    int portalhealth = 1000;
     public Text shieldText, portalHealthText, levelText;
     float level = 1f;
     float score;
@@ -39,7 +39,7 @@ public class PlayerManager : MonoBehaviour {
 
         // Static fields outlive a scene reload, so this must be reset each time the scene loads.
         gameover = false;
-        shieldText.text = "shield " + shieldmax + "%";
+        shieldText.text = "shield " + shield + "%";
         shieldText.color = new Color32(50, 150, 50, 255);
         infoText.text = string.Empty;
         portalHealthText.text = string.Empty;
@@ -95,7 +95,7 @@ public class PlayerManager : MonoBehaviour {
             CloneShipSpawn.instance.StartSpawningClones();
             portal.gameObject.SetActive(true);
             scoreText.text = "score " + score;
-            portalHealthText.text = "portal " + portalmax;
+            portalHealthText.text = "portal " + portalhealth;
             
         }
 
@@ -188,11 +188,11 @@ public class PlayerManager : MonoBehaviour {
         // running.
         if (level == 3f && gameover == false)
         {
-            portalmax -= damage;
+            portalhealth -= damage;
 
-            if (portalmax < 1)
+            if (portalhealth < 1)
             {
-                portalmax = 0;
+                portalhealth = 0;
                 gameover = true;
                 infoText.text = "game complete - you destroyed the alien portal!";
                 portal.SetActive(false);
@@ -201,7 +201,7 @@ public class PlayerManager : MonoBehaviour {
                 Invoke("Play", 15f);
                 
             }
-            portalHealthText.text = "portal " + portalmax;
+            portalHealthText.text = "portal " + portalhealth;
             SoundManager.instance.Impact();
         }
     }
@@ -209,20 +209,20 @@ public class PlayerManager : MonoBehaviour {
     /// <summary>
     /// An alien hit costs 2, so a full shield lasts 50 hits. Below 10 the text turns red.
     /// </summary>
-    public void PlayerShield(int playershield)
+    public void PlayerShield(int damage)
     {
         if (gameover == false)
         {
-            shieldmax -= playershield;
+            shield -= damage;
 
-            if (shieldmax < 10)
+            if (shield < 10)
             {
                 shieldText.color = new Color32(150, 0, 0, 255);
             }
 
-            if (shieldmax < 1)
+            if (shield < 1)
             {
-                shieldmax = 0;
+                shield = 0;
                 gameover = true;
                 infoText.text = "game over - your shield was destroyed!";
 
@@ -239,7 +239,7 @@ public class PlayerManager : MonoBehaviour {
 
                 SoundManager.instance.GameOver();
             }
-            shieldText.text = "shield " + shieldmax + "%";
+            shieldText.text = "shield " + shield + "%";
             SoundManager.instance.Impact();
         }
     }
