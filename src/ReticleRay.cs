@@ -10,7 +10,7 @@ public class ReticleRay : MonoBehaviour
     Camera fpsCam;
     private float range = 50f;
     bool turretpositionswitch = true;
-    float dashbuttonspeed = 1f;
+    float turretpositiondelay = 1f;
 
     // Use this for initialization
     void Start ()
@@ -43,7 +43,7 @@ public class ReticleRay : MonoBehaviour
         TurretManager.instance.ChooseTurret();
         SoundManager.instance.ButtonPressed();
 
-        yield return new WaitForSeconds(dashbuttonspeed);
+        yield return new WaitForSeconds(turretpositiondelay);
 
         turretpositionswitch = true;
     }
