@@ -37,9 +37,7 @@ public class AlienMoveShoot : MonoBehaviour {
         
        // Targets lie 500 to 1000 units from the world origin, in any direction.
        distance = Random.Range(500.0f, 1000.0f);
-       Vector3 randomPosition = Random.onUnitSphere * distance;
-
-       target = randomPosition;
+       target = Random.onUnitSphere * distance;
 
        // Each leg gets its own speed. Turning is twice that, in radians per second, so 0.2 to 0.6.
        smoothing = Random.Range(0.1f, 0.3f);

@@ -20,8 +20,7 @@ public class PlayerTiltMove : MonoBehaviour {
 	void GenerateNewPosition()
 	{
 		distance = Random.Range (750f, 1000f);
-		Vector3 pos = Random.onUnitSphere * distance;
-		target = pos;
+		target = Random.onUnitSphere * distance;
 		smoothing = Random.Range (0.1f, 0.2f);
 		// CoTimer must start first: it sets turn before its first yield, so the loop in
 		// CoLookAtTarget sees true.
